@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using CalrivioPodLib.Databinding;
-using CalrivioPodLib.Parsers.iTunesDB;
+using ImobiePodLib.Databinding;
+using ImobiePodLib.Parsers.iTunesDB;
 using TransferUI.Model.Entity;
 using TransferUI.Utilities;
-using CalrivioPodLib.CPod;
-using CalrivioPodLib;
+using ImobiePodLib.CPod;
+using ImobiePodLib;
 
 namespace TransferUI.DataAccess
 {

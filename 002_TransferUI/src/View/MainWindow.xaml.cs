@@ -9,8 +9,6 @@ using System.Windows.Media.Effects;
 using System.Diagnostics;
 using System.Windows.Forms;
 using ToolsHelper.Tool;
-using ToolsHelper.RESTPermission;
-using TransferUI.SplashUI.View;
 using TransferUI.ViewModel;
 using TransferUI.Controls;
 using TransferUI.View.Windows;
@@ -196,9 +194,9 @@ namespace TransferUI.View
                 devAll.DictionaryLeftMenu.Clear();
             }
 
-            CalrivioPodLib.Device.StopListeningForDeviceChanges();
+            ImobiePodLib.Device.StopListeningForDeviceChanges();
 
-            CalrivioPodLib.CPod.CIPodManager.getInstence().DestoryAllCIPod();
+            ImobiePodLib.CPod.CIPodManager.getInstence().DestoryAllCIPod();
 
             ToolsHelper.Tool.WinProcessHelper.KillAllChildProcess(Process.GetCurrentProcess().Id);
             // Killing the current process ends it at once, so Window_Closing does not run on this

@@ -20,7 +20,6 @@ using ImobiePodLib.Databinding;
 using ImobiePodLib.Exceptions;
 using ImobiePodLib.Parsers;
 using ImobiePodLib.Parsers.iTunesDB;
-using ImobiePodLib.Parsers.ITunesSD;
 using ImobiePodLib.Parsers.Photos;
 using ImobiePodLib.IPodDevice.FileSystems;
 using IPhoneConnector;

@@ -1,7 +1,7 @@
 using System;
 using System.Windows;
-using CalrivioPodLib.Databinding;
-using CalrivioPodLib.Parsers.iTunesDB;
+using ImobiePodLib.Databinding;
+using ImobiePodLib.Parsers.iTunesDB;
 using TransferUI.Utilities;
 
 namespace TransferUI.Model.Entity

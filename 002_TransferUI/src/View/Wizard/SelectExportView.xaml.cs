@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using TransferUI.ViewModel.WizardViewModel;
-using Drarafen.Win.TransferSoftUI.ViewModel;
 using TransferUI.ViewModel;
 
 namespace TransferUI.View.Wizard

@@ -4,7 +4,7 @@ using System.Windows.Input;
 using System.IO;
 using System.Management;
 using TransferUI.View.Wizard;
-using Drarafen.Win.TransferSoftUI.ViewModel;
+using TransferUI.ViewModel;
 using ToolsHelper.RegisterInfo;
 using ToolsHelper;
 using System.IO.Ports;
@@ -16,8 +16,6 @@ using TransferUI.Utilities;
 using ImobiePodLib;
 using ImobiePodLib.CPod;
 using ImobiePodLib.Parsers.iTunesDB;
-using ImobiePodLib.Connector;
-using ImobiePodLib.Helper;
 using iTunesAnalyze.Executer;
 using iTunesAnalyze.Entity;
 
@@ -188,6 +186,13 @@ namespace TransferUI.ViewModel.WizardViewModel
             }
             set { _toDeviceBtnCommand = value; }
         }
+        /// <summary>
+        /// The view model of a SelectExportView made without a wizard; its commands do nothing.
+        /// </summary>
+        public SelectExportViewModel()
+        {
+        }
+
         /// <summary>
         /// The wizard opens with the music library target visible.
         /// </summary>

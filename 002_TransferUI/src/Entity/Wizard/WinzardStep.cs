@@ -1,0 +1,11 @@
+namespace TransferUI.Entity.Wizard
+{
+    /// <summary>
+    /// The wizard page shown next.
+    /// </summary>
+    public enum WinzardStep
+    {
+        TransTypeView,
+        DeviceSelect
+    }
+}

@@ -1,0 +1,10 @@
+namespace TransferUI.Utilities
+{
+    /// <summary>
+    /// What the information window shows.
+    /// </summary>
+    public enum InformationType
+    {
+        upgrade
+    }
+}

@@ -1,0 +1,22 @@
+using System.Windows;
+using System.Windows.Controls;
+using TransferUI.ViewModel;
+
+namespace TransferUI.View
+{
+    /// <summary>
+    /// A category's tracks in the routine layout (MediaListViewModel).
+    /// </summary>
+    public partial class MediaListView : UserControl
+    {
+        public MediaListView()
+        {
+            InitializeComponent();
+        }
+
+        public MediaListView(LeftMenuDetailViewModel menu)
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace TransferUI.View.Windows
+{
+    /// <summary>
+    /// Where an ImageSourceModel's picture goes.
+    /// </summary>
+    public enum ImagePosition
+    {
+        Bottom
+    }
+}

@@ -1,0 +1,16 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace TransferUI.View.Windows
+{
+    /// <summary>
+    /// The upgrade offer (InformationViewModel).
+    /// </summary>
+    public partial class InformationWindow : Window
+    {
+        public InformationWindow()
+        {
+            InitializeComponent();
+        }
+    }
+}
