@@ -1,5 +1,7 @@
-// Stand-in for the device library (ImobiePodLib): copies a device's database to the PC.
+// Stand-in for the device library (ImobiePodLib): copies a device's database (its device.xml) to
+// the folder named by the BackupFolder setting, and back.
 using System;
+using System.Collections.Generic;
 
 namespace ImobiePodLib
 {
@@ -16,6 +18,22 @@ namespace ImobiePodLib
         }
 
         public void BackupDBFile(IPod ipod)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// The backups of a device, newest first, as file paths.
+        /// </summary>
+        public List<string> GetBackupFiles(string serialNumber)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// Copies a backup back onto its device and reloads it.
+        /// </summary>
+        public void RestoreDBFile(IPod ipod, string backupFile)
         {
             throw new NotImplementedException();
         }

@@ -47,5 +47,21 @@ namespace TransferUI.ViewModel
         {
             throw new NotImplementedException();
         }
+
+        /// <summary>
+        /// Reloads the tracks from the device.
+        /// </summary>
+        public void Refresh()
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// Adds files to the device and reloads the list.
+        /// </summary>
+        public void ImportFiles(string[] files)
+        {
+            throw new NotImplementedException();
+        }
     }
 }

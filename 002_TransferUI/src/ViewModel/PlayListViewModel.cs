@@ -30,5 +30,21 @@ namespace TransferUI.ViewModel
         {
             throw new NotImplementedException();
         }
+
+        /// <summary>
+        /// Asks for a name and creates the playlist on the device.
+        /// </summary>
+        public void NewPlayList()
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// Asks for a new name for the selected playlist and renames it on the device.
+        /// </summary>
+        public void RenamePlayList()
+        {
+            throw new NotImplementedException();
+        }
     }
 }

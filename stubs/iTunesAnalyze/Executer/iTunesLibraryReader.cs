@@ -1,16 +1,27 @@
-// Stand-in for the media-library reader (iTunesAnalyze): reads the PC's library file.
+// Stand-in for the media-library reader (iTunesAnalyze): reads the XML property list
+// "iTunes\iTunes Library.xml" under UtilTool.ReadiTunesMuiscFolder().
 using System;
-using System.Collections.Generic;
 using iTunesAnalyze.Entity;
 
 namespace iTunesAnalyze.Executer
 {
     /// <summary>
-    /// Reads iTunes\iTunes Library.xml.
+    /// Reads the PC's library.
     /// </summary>
-    public class iTunesLibraryReader
+    public static class iTunesLibraryReader
     {
-        public List<iTunesTrack> ReadTracks()
+        /// <summary>
+        /// The path of the library file.
+        /// </summary>
+        public static string LibraryFilePath()
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// Reads the library; null when there is no library file.
+        /// </summary>
+        public static iTunesLibrary Read()
         {
             throw new NotImplementedException();
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using TransferUI.Utilities;
 
 namespace TransferUI.ViewModel.WizardViewModel
 {
@@ -8,6 +9,15 @@ namespace TransferUI.ViewModel.WizardViewModel
     /// </summary>
     public class WizardViewModel : ViewModelBase
     {
+        /// <summary>
+        /// Opens the wizard, owned by the main window, exporting from a device (its identity) or
+        /// from the library.
+        /// </summary>
+        public static void ShowWizard(iWizardOpenSource source, string deviceIdentity)
+        {
+            throw new NotImplementedException();
+        }
+
         public List<ViewModelBase> Pages { get; private set; }
 
         private ViewModelBase _currentView;
