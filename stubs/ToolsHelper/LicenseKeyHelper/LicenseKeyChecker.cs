@@ -1,6 +1,5 @@
-// Stand-in for the licence server that the tools library (ToolsHelper) asks: it refuses every key.
-using System;
-
+// Stand-in for the licence server that the tools library (ToolsHelper) asks. The server cannot be
+// reached from here, so it refuses every key and nothing is ever registered.
 namespace ToolsHelper.LicenseKeyHelper
 {
     /// <summary>
@@ -9,11 +8,19 @@ namespace ToolsHelper.LicenseKeyHelper
     public static class LicenseKeyChecker
     {
         /// <summary>
-        /// True when the server accepts the key.
+        /// True once the server has accepted a key; the stand-in server accepts none.
+        /// </summary>
+        public static bool IsRegistered
+        {
+            get { return false; }
+        }
+
+        /// <summary>
+        /// Asks the server about a key. The stand-in server refuses every key.
         /// </summary>
         public static bool CheckKey(string licenseKey)
         {
-            throw new NotImplementedException();
+            return false;
         }
     }
 }
