@@ -1,5 +1,5 @@
 using System.Windows;
-using System.Windows.Controls;
+using TransferUI.Utilities;
 
 namespace TransferUI.View.Windows
 {
@@ -11,6 +11,7 @@ namespace TransferUI.View.Windows
         public RestoreWindow()
         {
             InitializeComponent();
+            this.Title = CommonTool.SetWindowTitle();
         }
     }
 }
