@@ -17,6 +17,12 @@ namespace TransferUI.View
         public MediaListView(LeftMenuDetailViewModel menu)
         {
             InitializeComponent();
+            Menu = menu;
         }
+
+        /// <summary>
+        /// The menu node the view was made for, or null.
+        /// </summary>
+        public LeftMenuDetailViewModel Menu { get; private set; }
     }
 }
