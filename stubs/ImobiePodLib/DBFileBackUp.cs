@@ -1,7 +1,11 @@
 // Stand-in for the device library (ImobiePodLib): copies a device's database (its device.xml) to
-// the folder named by the BackupFolder setting, and back.
+// <BackupFolder setting>/<serial>/<yyyyMMddHHmmss>.xml, lists those copies and copies one back.
 using System;
 using System.Collections.Generic;
+using System.Configuration;
+using System.IO;
+using System.Linq;
+using ToolsHelper.SysLog;
 
 namespace ImobiePodLib
 {
@@ -17,9 +21,22 @@ namespace ImobiePodLib
             return _instence;
         }
 
+        /// <summary>
+        /// Copies the device's device.xml into the backup folder. It runs on a thread nobody
+        /// waits for, so a failure is logged.
+        /// </summary>
         public void BackupDBFile(IPod ipod)
         {
-            throw new NotImplementedException();
+            try
+            {
+                string folder = DeviceBackupFolder(ipod.DeviceInfo.SerialNumber);
+                Directory.CreateDirectory(folder);
+                ipod.SaveDeviceXmlAs(Path.Combine(folder, DateTime.Now.ToString("yyyyMMddHHmmss") + ".xml"));
+            }
+            catch (Exception ex)
+            {
+                LogMessager.Write(string.Format("StackTrace:{0}---Message:{1}", ex.StackTrace, ex.Message), LogMessager.LogMessageType.Error);
+            }
         }
 
         /// <summary>
@@ -27,7 +44,12 @@ namespace ImobiePodLib
         /// </summary>
         public List<string> GetBackupFiles(string serialNumber)
         {
-            throw new NotImplementedException();
+            string folder = DeviceBackupFolder(serialNumber);
+            if (!Directory.Exists(folder))
+            {
+                return new List<string>();
+            }
+            return Directory.GetFiles(folder, "*.xml").OrderByDescending(f => Path.GetFileName(f), StringComparer.Ordinal).ToList();
         }
 
         /// <summary>
@@ -35,7 +57,13 @@ namespace ImobiePodLib
         /// </summary>
         public void RestoreDBFile(IPod ipod, string backupFile)
         {
-            throw new NotImplementedException();
+            ipod.ReplaceDeviceXml(backupFile);
+        }
+
+        private static string DeviceBackupFolder(string serialNumber)
+        {
+            string backupFolder = Environment.ExpandEnvironmentVariables(ConfigurationManager.AppSettings["BackupFolder"]);
+            return Path.Combine(backupFolder, serialNumber);
         }
     }
 }

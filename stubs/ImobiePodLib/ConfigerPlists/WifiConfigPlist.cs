@@ -1,6 +1,6 @@
-// Stand-in for the device library (ImobiePodLib): a device's Wi-Fi settings.
-using System;
-
+// Stand-in for the device library (ImobiePodLib): a device's Wi-Fi settings, read from the
+// EnableWifi, SwitchWifiToUSB and SwitchUSBToWifi attributes of its device.xml instead of the
+// device's configuration file.
 namespace ImobiePodLib.ConfigerPlists
 {
     /// <summary>
@@ -10,7 +10,12 @@ namespace ImobiePodLib.ConfigerPlists
     {
         public WifiConfigPlist(IPod ipod)
         {
-            throw new NotImplementedException();
+            if (ipod != null)
+            {
+                EnableWifi = ipod.ReadDeviceFlag("EnableWifi");
+                EnableSwitchWifiToUSB = ipod.ReadDeviceFlag("SwitchWifiToUSB");
+                EnableSwitchUSBToWifi = ipod.ReadDeviceFlag("SwitchUSBToWifi");
+            }
         }
 
         public bool EnableWifi { get; private set; }

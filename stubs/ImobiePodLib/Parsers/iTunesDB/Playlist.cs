@@ -1,5 +1,5 @@
-// Stand-in for the device library (ImobiePodLib): one playlist of a device's music database.
-using System;
+// Stand-in for the device library (ImobiePodLib): one playlist of a device's music database, read
+// from a Playlist element of device.xml.
 using ImobiePodLib.Databinding;
 
 namespace ImobiePodLib.Parsers.iTunesDB
@@ -9,12 +9,27 @@ namespace ImobiePodLib.Parsers.iTunesDB
     /// </summary>
     public class Playlist
     {
+        private string _name;
+
         public long Id { get; set; }
 
+        /// <summary>
+        /// The name; once the playlist belongs to a device, setting it rewrites device.xml.
+        /// </summary>
         public string Name
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get
+            {
+                return _name;
+            }
+            set
+            {
+                if (Owner != null)
+                {
+                    Owner.RenamePlaylist(Id, value);
+                }
+                _name = value;
+            }
         }
 
         public bool IsMaster { get; set; }
@@ -45,5 +60,10 @@ namespace ImobiePodLib.Parsers.iTunesDB
         public int DistinguishedKind { get; set; }
 
         public DataBoundList<Track> BindingTrackList { get; set; }
+
+        /// <summary>
+        /// The device the playlist was read from or created on.
+        /// </summary>
+        internal IPod Owner { get; set; }
     }
 }

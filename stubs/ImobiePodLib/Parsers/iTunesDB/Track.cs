@@ -1,4 +1,6 @@
-// Stand-in for the device library (ImobiePodLib): one track of a device's music database.
+// Stand-in for the device library (ImobiePodLib): one track of a device's music database, read
+// from a Track element of device.xml.
+using System;
 using ImobiePodLib.DataTypes;
 
 namespace ImobiePodLib.Parsers.iTunesDB
@@ -28,6 +30,9 @@ namespace ImobiePodLib.Parsers.iTunesDB
 
         public long Seconds { get; set; }
 
+        /// <summary>
+        /// The size in bytes (the Bytes attribute).
+        /// </summary>
         public IPodTrackSize FileSize { get; set; }
 
         public int PlayCount { get; set; }
@@ -38,5 +43,25 @@ namespace ImobiePodLib.Parsers.iTunesDB
         /// The track's file, relative to the device folder.
         /// </summary>
         public string File { get; set; }
+
+        /// <summary>
+        /// Reads a MediaType attribute: enum names joined by "|"; empty is AudioVideo (0).
+        /// </summary>
+        internal static MediaType ParseMediaType(string text)
+        {
+            if (string.IsNullOrEmpty(text))
+            {
+                return MediaType.AudioVideo;
+            }
+            return (MediaType)Enum.Parse(typeof(MediaType), text.Replace('|', ','));
+        }
+
+        /// <summary>
+        /// Writes a MediaType attribute: enum names joined by "|".
+        /// </summary>
+        internal static string FormatMediaType(MediaType mediaType)
+        {
+            return mediaType.ToString().Replace(", ", "|");
+        }
     }
 }
