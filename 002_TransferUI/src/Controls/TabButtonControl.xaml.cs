@@ -1,16 +1,30 @@
-using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
+using TransferUI.ViewModel;
 
 namespace TransferUI.Controls
 {
     /// <summary>
-    /// One tab header, showing its TabHeaderViewModel.
+    /// One tab header, showing its TabHeaderViewModel. A click selects the tab; the close button
+    /// asks the main window to close it.
     /// </summary>
     public partial class TabButtonControl : UserControl
     {
         public TabButtonControl()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// Selects the tab (the border is disabled while the tab is not enabled).
+        /// </summary>
+        private void tabBorder_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            TabHeaderViewModel viewModel = this.DataContext as TabHeaderViewModel;
+            if (viewModel != null)
+            {
+                viewModel.IsSelectTab = true;
+            }
         }
     }
 }

@@ -1,4 +1,9 @@
 using System;
+using System.Diagnostics;
+using ToolsHelper.RegisterInfo;
+using ToolsHelper.SysLog;
+using TransferUI.View.Dialog;
+using TransferUI.ViewModel.ShareViewModel;
 
 namespace TransferUI.Utilities
 {
@@ -8,27 +13,40 @@ namespace TransferUI.Utilities
     public static class CommonTool
     {
         /// <summary>
-        /// The title of the product's windows.
+        /// The characters a name may not hold.
+        /// </summary>
+        private static readonly char[] SpecialChars = { '\\', '/', ':', '.', '*', '?', '"', '<', '>', '|' };
+
+        /// <summary>
+        /// The title of the product's windows: the product name and version.
         /// </summary>
         public static string SetWindowTitle()
         {
-            throw new NotImplementedException();
+            SoftwareInfo info = SoftwareInfo.getInstence();
+            return string.Format("{0} {1}", info.ProductName, info.ProgramBaseInfo.AppVersion);
         }
 
         /// <summary>
-        /// The path of the window icon.
+        /// The pack URI of the window icon.
         /// </summary>
         public static string LoadWindowIcon()
         {
-            throw new NotImplementedException();
+            return "pack://application:,,,/Resources/Image/Common/app-icon.png";
         }
 
         /// <summary>
-        /// Opens a URL through the shell.
+        /// Opens a URL through the shell (the default browser).
         /// </summary>
         public static void OpenURL_shellMethod(string url)
         {
-            throw new NotImplementedException();
+            try
+            {
+                Process.Start(url);
+            }
+            catch (Exception ex)
+            {
+                LogMessager.Write(string.Format("StackTrace:{0}---Message:{1}", ex.StackTrace, ex.Message), LogMessager.LogMessageType.Error);
+            }
         }
 
         /// <summary>
@@ -36,7 +54,7 @@ namespace TransferUI.Utilities
         /// </summary>
         public static void OpenEmailBox()
         {
-            throw new NotImplementedException();
+            OpenURL_shellMethod("mailto:" + LanguageResManager.GetResourceValue("Support_Email"));
         }
 
         /// <summary>
@@ -44,15 +62,18 @@ namespace TransferUI.Utilities
         /// </summary>
         public static bool CheckSpecialChar(string text)
         {
-            throw new NotImplementedException();
+            return !string.IsNullOrEmpty(text) && text.IndexOfAny(SpecialChars) >= 0;
         }
 
         /// <summary>
-        /// Shows a message.
+        /// Shows a message with an OK button, owned by the main window.
         /// </summary>
         public static void NoSelectMessage(string message)
         {
-            throw new NotImplementedException();
+            MessageView messageView = new MessageView();
+            messageView.DataContext = new MessageViewModel(message, ButtonType.Ok);
+            messageView.Owner = MainViewManager.getInstence().MainWindowObject;
+            messageView.ShowDialog();
         }
     }
 }

@@ -1,4 +1,4 @@
-using System;
+using System.Collections.Generic;
 
 namespace TransferUI.Utilities
 {
@@ -9,6 +9,8 @@ namespace TransferUI.Utilities
     public class ConnDevicesManager
     {
         private static readonly ConnDevicesManager _instence = new ConnDevicesManager();
+
+        private readonly HashSet<string> _serialnumbers = new HashSet<string>();
 
         /// <summary>
         /// The one instance.
@@ -23,15 +25,21 @@ namespace TransferUI.Utilities
         /// </summary>
         public bool IsCheckExistSerialnumber(string serialnumber)
         {
-            throw new NotImplementedException();
+            lock (_serialnumbers)
+            {
+                return _serialnumbers.Contains(serialnumber);
+            }
         }
 
         /// <summary>
-        /// Records a connecting identity.
+        /// Records a connecting identity; recording it again changes nothing.
         /// </summary>
         public void AddConnDevicesSerialnumber(string serialnumber)
         {
-            throw new NotImplementedException();
+            lock (_serialnumbers)
+            {
+                _serialnumbers.Add(serialnumber);
+            }
         }
 
         /// <summary>
@@ -39,7 +47,10 @@ namespace TransferUI.Utilities
         /// </summary>
         public void RemoveConnDevicesSerialnumber(string serialnumber)
         {
-            throw new NotImplementedException();
+            lock (_serialnumbers)
+            {
+                _serialnumbers.Remove(serialnumber);
+            }
         }
     }
 }

@@ -36,6 +36,21 @@ namespace TransferUI.View
             // A borderless window maximises over the whole screen. Capping the height at the
             // primary screen's working area keeps the taskbar visible.
             this.MaxHeight = SystemInformation.WorkingArea.Height;
+            CreateMenu();
+        }
+
+        /// <summary>
+        /// Files dropped on the content area go to the selected menu node's DropCommand, as the
+        /// dropped file paths (string[]).
+        /// </summary>
+        private void ContentBorder_Drop(object sender, System.Windows.DragEventArgs e)
+        {
+            MainWindowViewModel model = this.DataContext as MainWindowViewModel;
+            string[] files = e.Data.GetData(System.Windows.DataFormats.FileDrop) as string[];
+            if (model != null && model.DropCommand != null && files != null)
+            {
+                model.DropCommand.Execute(files);
+            }
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
+using System;
 using System.Windows;
-using System.Windows.Controls;
+using TransferUI.ViewModel;
 
 namespace TransferUI.View
 {
@@ -11,6 +12,18 @@ namespace TransferUI.View
         public SplashWindow()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// The splash is on screen: its view model starts the program.
+        /// </summary>
+        private void Window_ContentRendered(object sender, EventArgs e)
+        {
+            SplashWindowViewModel viewModel = this.DataContext as SplashWindowViewModel;
+            if (viewModel != null)
+            {
+                viewModel.StartProgram();
+            }
         }
     }
 }

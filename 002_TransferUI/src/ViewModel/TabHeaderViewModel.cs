@@ -1,4 +1,5 @@
 using System.Windows;
+using System.Windows.Input;
 using System.Windows.Media;
 using TransferUI.Controls;
 
@@ -9,6 +10,16 @@ namespace TransferUI.ViewModel
     /// </summary>
     public class TabHeaderViewModel : ViewModelBase
     {
+        public TabHeaderViewModel()
+        {
+            CloseTabCommand = new RelayCommand((param) => OnPropertyChanged("CloseTab"));
+        }
+
+        /// <summary>
+        /// The close mark: asks the main window to close this tab by raising "CloseTab".
+        /// </summary>
+        public ICommand CloseTabCommand { get; private set; }
+
         private TabButtonControl _tabControl;
         public TabButtonControl TabControl
         {

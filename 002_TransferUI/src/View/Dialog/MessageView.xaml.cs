@@ -1,5 +1,5 @@
 using System.Windows;
-using System.Windows.Controls;
+using TransferUI.Utilities;
 
 namespace TransferUI.View.Dialog
 {
@@ -9,13 +9,20 @@ namespace TransferUI.View.Dialog
     public partial class MessageView : Window
     {
         public MessageView()
+            : this(false)
         {
-            InitializeComponent();
         }
 
+        /// <summary>
+        /// With flag true the box offers the full version: its OK button downloads it (the caller
+        /// opens the download page when DiaResult is true).
+        /// </summary>
         public MessageView(bool flag)
         {
             InitializeComponent();
+            this.Title = CommonTool.SetWindowTitle();
+            OkBtn.Content = LanguageResManager.GetResourceValue(flag ? "MessageView_Button_Download" : "MessageView_Button_Ok");
+            CancelBtn.Content = LanguageResManager.GetResourceValue("MessageView_Button_Cancel");
         }
     }
 }
