@@ -9,6 +9,12 @@ namespace TransferUI.ViewModel
 
         public string DisplayValue { get; set; }
 
+        /// <summary>
+        /// What the row stands for when its text is not enough: a media category or a device
+        /// identity.
+        /// </summary>
+        public string Key { get; set; }
+
         private bool _isSelected;
         public bool IsSelected
         {

@@ -1,11 +1,15 @@
 namespace TransferUI.Entity.Wizard
 {
     /// <summary>
-    /// The wizard page shown next.
+    /// The wizard page shown next, each one of FinishViewModel's pages.
     /// </summary>
     public enum WinzardStep
     {
         TransTypeView,
-        DeviceSelect
+        DeviceSelect,
+        MediaTypeView,
+        PlayListView,
+        FolderSelect,
+        ExportProgress
     }
 }

@@ -1,16 +1,17 @@
 using System.Windows;
-using System.Windows.Controls;
+using TransferUI.Utilities;
 
 namespace TransferUI.View.Windows
 {
     /// <summary>
-    /// The export wizard (WizardViewModel).
+    /// The export wizard (WizardViewModel): it shows the view model's CurrentView.
     /// </summary>
     public partial class WizardWindow : Window
     {
         public WizardWindow()
         {
             InitializeComponent();
+            this.Title = CommonTool.SetWindowTitle();
         }
     }
 }
