@@ -137,37 +137,8 @@ namespace TransferUI.DataAccess
                         Rating = entity.Rating,
                         SourceFile = entity.Location
                     };
-                    switch (entity.Kind)
-                    {
-                        case iTunesMediaKind.Movie:
-                            track.Category = LeftTreeNodesEnum.Category_Movies;
-                            track.MediaType = MediaType.Movie;
-                            break;
-                        case iTunesMediaKind.TVShow:
-                            track.Category = LeftTreeNodesEnum.Category_TVShow;
-                            track.MediaType = MediaType.TVShow;
-                            break;
-                        case iTunesMediaKind.Podcast:
-                            track.Category = LeftTreeNodesEnum.Category_PodCasts;
-                            track.MediaType = MediaType.Podcast;
-                            break;
-                        case iTunesMediaKind.iTunesU:
-                            track.Category = LeftTreeNodesEnum.Category_iTunesU;
-                            track.MediaType = MediaType.iTunesU;
-                            break;
-                        case iTunesMediaKind.Audiobook:
-                            track.Category = LeftTreeNodesEnum.Category_Audiobook;
-                            track.MediaType = MediaType.Audiobook;
-                            break;
-                        case iTunesMediaKind.MusicVideo:
-                            track.Category = LeftTreeNodesEnum.Category_MusicVideo;
-                            track.MediaType = MediaType.MusicVideo;
-                            break;
-                        default:
-                            track.Category = LeftTreeNodesEnum.Category_Music;
-                            track.MediaType = MediaType.Audio;
-                            break;
-                    }
+                    track.Category = CategoryOf(entity.Kind);
+                    track.MediaType = MediaTypeOf(track.Category);
                     exporter.Tracks.Add(track);
                     byId[entity.TrackId] = track;
                 }
@@ -334,6 +305,58 @@ namespace TransferUI.DataAccess
                 path = Path.Combine(folder, string.Format("{0} ({1}){2}", name, i, extension));
             }
             return path;
+        }
+
+        /// <summary>
+        /// The menu category of a library track's kind.
+        /// </summary>
+        public static LeftTreeNodesEnum CategoryOf(iTunesMediaKind kind)
+        {
+            switch (kind)
+            {
+                case iTunesMediaKind.Movie:
+                    return LeftTreeNodesEnum.Category_Movies;
+                case iTunesMediaKind.TVShow:
+                    return LeftTreeNodesEnum.Category_TVShow;
+                case iTunesMediaKind.MusicVideo:
+                    return LeftTreeNodesEnum.Category_MusicVideo;
+                case iTunesMediaKind.Podcast:
+                    return LeftTreeNodesEnum.Category_PodCasts;
+                case iTunesMediaKind.iTunesU:
+                    return LeftTreeNodesEnum.Category_iTunesU;
+                case iTunesMediaKind.Audiobook:
+                    return LeftTreeNodesEnum.Category_Audiobook;
+                default:
+                    return LeftTreeNodesEnum.Category_Music;
+            }
+        }
+
+        /// <summary>
+        /// The kind given to a track added to a category; each is a kind the category lists.
+        /// </summary>
+        public static MediaType MediaTypeOf(LeftTreeNodesEnum category)
+        {
+            switch (category)
+            {
+                case LeftTreeNodesEnum.Category_Movies:
+                    return MediaType.Video;
+                case LeftTreeNodesEnum.Category_TVShow:
+                    return MediaType.TvShow;
+                case LeftTreeNodesEnum.Category_MusicVideo:
+                    return MediaType.VideoMusic;
+                case LeftTreeNodesEnum.Category_PodCasts:
+                    return MediaType.Podcast;
+                case LeftTreeNodesEnum.Category_iTunesU:
+                    return MediaType.iTunesU;
+                case LeftTreeNodesEnum.Category_iBooks:
+                    return MediaType.EBook;
+                case LeftTreeNodesEnum.Category_Audiobook:
+                    return MediaType.Audiobook;
+                case LeftTreeNodesEnum.Category_Ringtone:
+                    return MediaType.Tone;
+                default:
+                    return MediaType.Audio;
+            }
         }
     }
 }

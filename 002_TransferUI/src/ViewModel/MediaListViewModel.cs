@@ -145,7 +145,7 @@ namespace TransferUI.ViewModel
                 {
                     Track info = new Track();
                     info.Title = Path.GetFileNameWithoutExtension(file);
-                    info.MediaType = GetMediaType(_menuResKey);
+                    info.MediaType = TrackExporter.MediaTypeOf(_menuResKey);
                     ipod.AddTrack(file, info);
                 }
                 catch (Exception ex)
@@ -154,34 +154,6 @@ namespace TransferUI.ViewModel
                 }
             }
             Refresh();
-        }
-
-        /// <summary>
-        /// The kind given to a track imported into a category; each is a kind the category lists.
-        /// </summary>
-        private static MediaType GetMediaType(LeftTreeNodesEnum node)
-        {
-            switch (node)
-            {
-                case LeftTreeNodesEnum.Category_Movies:
-                    return MediaType.Video;
-                case LeftTreeNodesEnum.Category_TVShow:
-                    return MediaType.TvShow;
-                case LeftTreeNodesEnum.Category_MusicVideo:
-                    return MediaType.VideoMusic;
-                case LeftTreeNodesEnum.Category_PodCasts:
-                    return MediaType.Podcast;
-                case LeftTreeNodesEnum.Category_iTunesU:
-                    return MediaType.iTunesU;
-                case LeftTreeNodesEnum.Category_iBooks:
-                    return MediaType.EBook;
-                case LeftTreeNodesEnum.Category_Audiobook:
-                    return MediaType.Audiobook;
-                case LeftTreeNodesEnum.Category_Ringtone:
-                    return MediaType.Tone;
-                default:
-                    return MediaType.Audio;
-            }
         }
 
         /// <summary>

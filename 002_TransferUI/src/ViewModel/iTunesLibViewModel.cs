@@ -6,6 +6,7 @@ using System.Windows;
 using iTunesAnalyze.Entity;
 using iTunesAnalyze.Executer;
 using ToolsHelper.SysLog;
+using TransferUI.DataAccess;
 using TransferUI.Model.Entity;
 using TransferUI.Utilities;
 using TransferUI.View;
@@ -133,7 +134,7 @@ namespace TransferUI.ViewModel
         /// </summary>
         private void CreateMenuItem(iTunesMediaKind kind, int count, bool isSelected)
         {
-            LeftTreeNodesEnum node = MenuNode(kind);
+            LeftTreeNodesEnum node = TrackExporter.CategoryOf(kind);
             MainMenuEntity menuEntity = new MainMenuEntity();
             menuEntity.IdentifyKey = kind.ToString();
             menuEntity.TitleName = kind == iTunesMediaKind.Audiobook ? LanguageResManager.GetResourceValue("iTunesLibrary_Menu_Audiobook") : LanguageResManager.GetResourceValue(node.ToString());
@@ -196,30 +197,6 @@ namespace TransferUI.ViewModel
         private static iTunesMediaKind KindOf(string identifyKey)
         {
             return (iTunesMediaKind)Enum.Parse(typeof(iTunesMediaKind), identifyKey);
-        }
-
-        /// <summary>
-        /// The menu node of a kind.
-        /// </summary>
-        private static LeftTreeNodesEnum MenuNode(iTunesMediaKind kind)
-        {
-            switch (kind)
-            {
-                case iTunesMediaKind.Movie:
-                    return LeftTreeNodesEnum.Category_Movies;
-                case iTunesMediaKind.TVShow:
-                    return LeftTreeNodesEnum.Category_TVShow;
-                case iTunesMediaKind.MusicVideo:
-                    return LeftTreeNodesEnum.Category_MusicVideo;
-                case iTunesMediaKind.Podcast:
-                    return LeftTreeNodesEnum.Category_PodCasts;
-                case iTunesMediaKind.iTunesU:
-                    return LeftTreeNodesEnum.Category_iTunesU;
-                case iTunesMediaKind.Audiobook:
-                    return LeftTreeNodesEnum.Category_Audiobook;
-                default:
-                    return LeftTreeNodesEnum.Category_Music;
-            }
         }
     }
 }
