@@ -77,9 +77,18 @@ namespace TransferUI.Tests
     }
 
     /// <summary>
+    /// The tests that share the watched device folder; they run one after another.
+    /// </summary>
+    [CollectionDefinition("Devices")]
+    public class DevicesCollection : ICollectionFixture<DeviceFolderFixture>
+    {
+    }
+
+    /// <summary>
     /// TrackRepository over devices found by the device folder watcher, as the program uses it.
     /// </summary>
-    public class TrackRepositoryTests : IClassFixture<DeviceFolderFixture>
+    [Collection("Devices")]
+    public class TrackRepositoryTests
     {
         private readonly DeviceFolderFixture _devices;
 
@@ -88,7 +97,7 @@ namespace TransferUI.Tests
             _devices = devices;
         }
 
-        private static string Track(int id, string mediaType)
+        public static string Track(int id, string mediaType)
         {
             return string.Format("<Track Id='{0}' Title='{1}' MediaType='{1}'/>", id, mediaType);
         }
