@@ -68,6 +68,12 @@ namespace iTunesAnalyze.Executer
             {
                 foreach (Dictionary<string, object> values in playlists.OfType<Dictionary<string, object>>())
                 {
+                    // The master playlist (the whole library) and the lists iTunes keeps for its
+                    // own kinds ("Distinguished Kind") are not the user's playlists.
+                    if (GetValue<bool>(values, "Master") || values.ContainsKey("Distinguished Kind"))
+                    {
+                        continue;
+                    }
                     iTunesPlaylist playlist = new iTunesPlaylist();
                     playlist.Name = GetValue<string>(values, "Name");
                     playlist.TrackIds = new List<int>();
