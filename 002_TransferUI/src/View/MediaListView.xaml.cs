@@ -14,15 +14,12 @@ namespace TransferUI.View
             InitializeComponent();
         }
 
-        public MediaListView(LeftMenuDetailViewModel menu)
-        {
-            InitializeComponent();
-            Menu = menu;
-        }
-
         /// <summary>
-        /// The menu node the view was made for, or null.
+        /// The view of a menu node; the caller sets the node's MediaListViewModel as DataContext.
         /// </summary>
-        public LeftMenuDetailViewModel Menu { get; private set; }
+        public MediaListView(LeftMenuDetailViewModel menu)
+            : this()
+        {
+        }
     }
 }

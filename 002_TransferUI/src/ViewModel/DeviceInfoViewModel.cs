@@ -16,13 +16,7 @@ namespace TransferUI.ViewModel
         public DeviceInfoViewModel(string identify, TabHeaderViewModel tab)
         {
             _identify = identify;
-            Tab = tab;
         }
-
-        /// <summary>
-        /// The device's tab header.
-        /// </summary>
-        public TabHeaderViewModel Tab { get; private set; }
 
         private string _deviceName;
         public string DeviceName

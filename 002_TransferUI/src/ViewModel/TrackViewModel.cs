@@ -15,7 +15,6 @@ namespace TransferUI.ViewModel
         /// </summary>
         public TrackViewModel(TrackEntity track)
         {
-            Track = track;
             Title = track.Title;
             Artist = track.Artist;
             Album = track.Album;
@@ -28,23 +27,12 @@ namespace TransferUI.ViewModel
         /// </summary>
         public TrackViewModel(iTunesTrack track)
         {
-            LibraryTrack = track;
             Title = track.Name;
             Artist = track.Artist;
             Album = track.Album;
             TimeSeconds = track.Seconds;
             FileSize = new IPodTrackSize(track.Size);
         }
-
-        /// <summary>
-        /// The device track, or null for a library row.
-        /// </summary>
-        public TrackEntity Track { get; private set; }
-
-        /// <summary>
-        /// The library track, or null for a device row.
-        /// </summary>
-        public iTunesTrack LibraryTrack { get; private set; }
 
         public string Title { get; private set; }
 
