@@ -1755,8 +1755,9 @@ namespace TransferUI.ViewModel
                             BackupDeviceDB(ipod);
                             // With no overlay border, or while the overlay still covers the
                             // content, the view switches to the device page. Once the overlay is
-                            // hidden, the current page stays.
-                            if (this.OpacityNoConnectBorder == null || this.OpacityNoConnectBorder.Visibility == Visibility.Visible)
+                            // hidden, the current page stays. This runs on the loading thread, so the
+                            // border, a UI-thread control, is read through its dispatcher.
+                            if (this.OpacityNoConnectBorder == null || this.OpacityNoConnectBorder.Dispatcher.Invoke(() => this.OpacityNoConnectBorder.Visibility) == Visibility.Visible)
                             {
                                 this.ChangeToDevicePage();
                             }
