@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using ToolsHelper.RegisterInfo;
 using ToolsHelper.SysLog;
+using TransferUI.Model.Entity;
 using TransferUI.View.Dialog;
 using TransferUI.ViewModel.ShareViewModel;
 
@@ -54,7 +55,7 @@ namespace TransferUI.Utilities
         /// </summary>
         public static void OpenEmailBox()
         {
-            OpenURL_shellMethod("mailto:" + LanguageResManager.GetResourceValue("Support_Email"));
+            OpenURL_shellMethod("mailto:" + new UrlEntity().SupportEmail);
         }
 
         /// <summary>

@@ -42,7 +42,7 @@ namespace TransferUI.ViewModel.WindowViewModel
         {
             get
             {
-                return new RelayCommand((param) => CommonTool.OpenURL_shellMethod("mailto:" + this.SupportEmail));
+                return new RelayCommand((param) => CommonTool.OpenEmailBox());
             }
         }
 
