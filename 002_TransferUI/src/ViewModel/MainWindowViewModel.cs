@@ -861,10 +861,9 @@ namespace TransferUI.ViewModel
                 try
                 {
                     LogMessager.WriteInfo("Begin to loading iTunesLib.");
-                    // Any DowniTunesType other than None, Phishing and NoInstall shows the
-                    // download dialog instead of building the library tab. Those three values go
-                    // straight to InitiTunesLibTab.
-                    if (_downiTunes != DowniTunesType.None && _downiTunes != DowniTunesType.Phishing && _downiTunes != DowniTunesType.NoInstall)
+                    // Phishing and NoInstall show the download dialog instead of building the
+                    // library tab. None goes straight to InitiTunesLibTab.
+                    if (_downiTunes == DowniTunesType.Phishing || _downiTunes == DowniTunesType.NoInstall)
                     {
                         #region 启动时发生钓鱼程序或者为安装iTunes程序
                         // Dispatcher.Invoke creates the dialog on the UI thread and blocks the
