@@ -3941,6 +3941,7 @@ namespace TransferUI.ViewModel
                         if (leftmodel != null)
                         {
                             this.Commands = leftmodel.Commands;
+                            this.DropCommand = leftmodel.DropCommand;
                             #region 按菜单名称切换Summary界面(列表头导航栏)
                             if (leftmodel.MenuResKey != LeftTreeNodesEnum.Category_Summary)
                             {
