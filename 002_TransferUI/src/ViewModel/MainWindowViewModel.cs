@@ -4618,7 +4618,7 @@ namespace TransferUI.ViewModel
                         tabSelectIndexOf = TabButtonControlList.IndexOf(tabheadEnumerable.First());
                         if (LastIndexOf == this.TabButtonControlList.Count - 1)
                         {
-                            if (tabSelectIndexOf <= LastIndexOf)
+                            if (tabSelectIndexOf < LastIndexOf)
                             {
                                 TabHeaderViewModel tabvm = TabButtonControlList[tabSelectIndexOf + 1];
                                 if (tabvm.IsTabEnabled)
