@@ -77,6 +77,8 @@ namespace TransferUI.View.Windows
 
             txtVersion.Text = " " + swinfo.ProgramBaseInfo.AppVersion;
             txtReleaseDate.Text = " " + swinfo.ReleaseTime;
+            txtEmail.Text = new UrlEntity().SupportEmail;
+            txtHome.Text = TransferUI.Utilities.LanguageResManager.GetResourceValue("About_Home_Url");
         }
 
         private void txtEmail_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
