@@ -1,5 +1,8 @@
+using System;
 using System.Windows.Controls;
 using System.Windows.Input;
+using System.Windows.Media;
+using System.Windows.Media.Imaging;
 using TransferUI.ViewModel;
 
 namespace TransferUI.Controls
@@ -16,13 +19,15 @@ namespace TransferUI.Controls
         }
 
         /// <summary>
-        /// Selects the tab (the border is disabled while the tab is not enabled).
+        /// Selects the tab and paints it selected, as SetTabSelect does (the border is disabled
+        /// while the tab is not enabled).
         /// </summary>
         private void tabBorder_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             TabHeaderViewModel viewModel = this.DataContext as TabHeaderViewModel;
             if (viewModel != null)
             {
+                tabBorder.Background = new ImageBrush(new BitmapImage(new Uri("pack://application:,,,/Resources/Image/Common/tab-sel.png")));
                 viewModel.IsSelectTab = true;
             }
         }
