@@ -183,6 +183,9 @@ namespace ImobiePodLib
                     }
                 }
 
+                // Every arrival is raised before any loading, as a device's database loads after
+                // its arrival.
+                List<string> loaded = new List<string>();
                 string[] folders = Directory.GetDirectories(root);
                 foreach (string folder in folders)
                 {
@@ -199,7 +202,15 @@ namespace ImobiePodLib
                     {
                         continue;
                     }
-                    Connect(folder, xmlFile);
+                    string identity = Connect(folder, xmlFile);
+                    if (identity != null)
+                    {
+                        loaded.Add(identity);
+                    }
+                }
+                foreach (string identity in loaded)
+                {
+                    Raise(() => DeviceLoaded?.Invoke(identity));
                 }
 
                 _noXmlSeen.IntersectWith(folders);
@@ -210,7 +221,11 @@ namespace ImobiePodLib
                 }
             }
 
-            private void Connect(string folder, string xmlFile)
+            /// <summary>
+            /// Connects a device folder and raises DeviceConnected; the device's identity, or null
+            /// when its device.xml can't be read.
+            /// </summary>
+            private string Connect(string folder, string xmlFile)
             {
                 IPod ipod;
                 try
@@ -223,7 +238,7 @@ namespace ImobiePodLib
                     // Retried when the file changes: it may still be being written.
                     _failed[folder] = File.GetLastWriteTimeUtc(xmlFile);
                     LogMessager.Write(string.Format("StackTrace:{0}---Message:{1}", ex.StackTrace, ex.Message), LogMessager.LogMessageType.Error);
-                    return;
+                    return null;
                 }
 
                 _devices[folder] = ipod;
@@ -237,7 +252,7 @@ namespace ImobiePodLib
                 info.Connecttype = ipod.PodConnectType == ConnetTypeEnum.Wifi ? ConnectType.Wifi : ConnectType.Usb;
                 info.Devicetype = ipod.DeviceInfo.DeviceType;
                 Raise(() => DeviceConnected?.Invoke(info));
-                Raise(() => DeviceLoaded?.Invoke(identity));
+                return identity;
             }
 
             private void AskForXml(string folder)
