@@ -1,6 +1,8 @@
 // Stand-in for the media-library reader (iTunesAnalyze): instead of asking the host program, it
 // reads the XML property list "iTunes\iTunes Library.xml" that iTunes writes beside
-// "iTunes Library.itl" under UtilTool.ReadiTunesMuiscFolder().
+// "iTunes Library.itl" under UtilTool.ReadiTunesMuiscFolder(). Each file waiting in
+// "iTunes Media\Automatically Add to iTunes" is listed too, as iTunes takes it in: named from
+// "Artist - Title.ext", a Movie when it is a video file and Music otherwise.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -62,6 +64,15 @@ namespace iTunesAnalyze.Executer
                     library.Tracks.Add(ReadTrack(values, mediaFolderUrl, mediaFolder));
                 }
             }
+            string addFolder = Path.Combine(mediaFolder, "Automatically Add to iTunes");
+            if (Directory.Exists(addFolder))
+            {
+                int trackId = library.Tracks.Count == 0 ? 1 : library.Tracks.Max(t => t.TrackId) + 1;
+                foreach (string file in Directory.GetFiles(addFolder))
+                {
+                    library.Tracks.Add(ReadWaitingFile(file, trackId++));
+                }
+            }
 
             List<object> playlists = GetValue<List<object>>(root, "Playlists");
             if (playlists != null)
@@ -110,6 +121,25 @@ namespace iTunesAnalyze.Executer
             track.Location = ReadLocation(GetValue<string>(values, "Location"), mediaFolderUrl, mediaFolder);
             return track;
         }
+
+        /// <summary>
+        /// A file waiting to be added: "Artist - Title.ext" gives the artist and the name.
+        /// </summary>
+        private static iTunesTrack ReadWaitingFile(string file, int trackId)
+        {
+            iTunesTrack track = new iTunesTrack();
+            track.TrackId = trackId;
+            string name = Path.GetFileNameWithoutExtension(file);
+            int separator = name.IndexOf(" - ", StringComparison.Ordinal);
+            track.Name = separator > 0 ? name.Substring(separator + 3) : name;
+            track.Artist = separator > 0 ? name.Substring(0, separator) : null;
+            track.Size = new FileInfo(file).Length;
+            track.Kind = VideoExtensions.Contains(Path.GetExtension(file).ToLowerInvariant()) ? iTunesMediaKind.Movie : iTunesMediaKind.Music;
+            track.Location = file;
+            return track;
+        }
+
+        private static readonly string[] VideoExtensions = { ".m4v", ".mp4", ".mov" };
 
         /// <summary>
         /// The kind from the track's flags; an audiobook is told by its Kind text or its flag.
