@@ -1387,7 +1387,7 @@ namespace TransferUI.ViewModel
                         lock (TabLocker)
                         {
                             IEnumerable<TabHeaderViewModel> HeaderVmEnumerable = this.TabButtonControlList.Where<TabHeaderViewModel>(t => t.DeviceIdentity == usbSerialnum);
-                            if (HeaderVmEnumerable == null)
+                            if (HeaderVmEnumerable == null || HeaderVmEnumerable.Count() == 0)
                             {                                
                                 #region USB还未加载，创建USB的Tab
                                 DeviceBaseInfo DeviceBase = new DeviceBaseInfo();
@@ -1410,7 +1410,12 @@ namespace TransferUI.ViewModel
                                 }                                
                                 DeviceBase.Serialnumber = ipod.DeviceInfo.SerialNumber;
                                 DeviceBase.Connecttype = ConnectType.Usb;
-                                this.CreateConnTabInfo(DeviceBase); 
+                                // CreateConnTabInfo changes the bound tab list, so it runs on the
+                                // UI thread.
+                                System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
+                                {
+                                    this.CreateConnTabInfo(DeviceBase);
+                                }));
                                 #endregion
                             }
                         }
@@ -1774,7 +1779,8 @@ namespace TransferUI.ViewModel
                     // Fallback path: either no tab matched or the device object is gone. After a
                     // one-second pause, a non-Wi‑Fi device that still exists goes back through
                     // IPodLoadFinish, which calls this method again. A device therefore waits in
-                    // one-second steps until its tab appears.
+                    // one-second steps until its tab appears, unless single-tab mode (XMAS, with
+                    // another tab open) gave it none, as StructureDeviceTabView does.
                     System.Threading.Thread.Sleep(1000);
                     if (identify.Contains(DeviceBaseInfo.WIFI))
                     {
@@ -1811,7 +1817,7 @@ namespace TransferUI.ViewModel
                             ipod.EndSync();
                         }
                     }
-                    else if (ipod != null)
+                    else if (ipod != null && !(softwareInfo.ProgramBaseInfo.AppType == (ProgramType)((int)ApplyArea.XMAS) && IsCheckExistTabs()))
                     {
                         //加载其他正在加载中的USB设备的数据
                         this.IPodLoadFinish(identify);
@@ -2117,6 +2123,7 @@ namespace TransferUI.ViewModel
                     {
                         this.DeleteTabByKey(identify);
                         GC.Collect();
+                        return;
                     }
                     //统计安装iTunesDb的安装器打开个数
                     this.RegisterDevice(identify);
@@ -2222,13 +2229,12 @@ namespace TransferUI.ViewModel
                             //照片   
                             if (softInfo.IsSupportPhoto)
                             {
-                                // Photos need device firmware 4.0.0 or later. Version compares
-                                // part by part, and a missing part counts as -1. So 4.2 and 4.0.0
-                                // pass and 3.1.3 fails. 4.0 also fails, because its missing build
-                                // part makes it lower than 4.0.0. A version string with fewer than
-                                // two parts throws; the catch below logs it, and the menu is then
-                                // never stored.
-                                Version criticalVer = new Version("4.0.0");
+                                // Photos need device firmware 4.0 or later. Version compares part
+                                // by part, and a missing part counts as -1, so the limit has two
+                                // parts: 4.0, 4.2 and 4.0.0 pass and 3.1.3 fails. A version string
+                                // with fewer than two parts throws; the catch below logs it, and
+                                // the menu is then never stored.
+                                Version criticalVer = new Version("4.0");
                                 Version deviceVer = new Version(ipod.DeviceInfo.Version);
                                 if (deviceVer >= criticalVer)
                                 {
@@ -2444,6 +2450,12 @@ namespace TransferUI.ViewModel
                             this.TotalVisibility = Visibility.Visible;
                             PlayListViewModel playlistViewModel = null;
                             PlayListView playlistView = new PlayListView();
+                            // A device with no cached models yet gets its dictionary, so the model
+                            // below is created and cached.
+                            if (!this.DevicesViewModel.DictionaryDeviceControl.ContainsKey(leftMenuDetailView.IdentifyKey))
+                            {
+                                this.DevicesViewModel.DictionaryDeviceControl.Add(leftMenuDetailView.IdentifyKey, new Dictionary<String, ViewModelBase>());
+                            }
 
                             if (this.DevicesViewModel.DictionaryDeviceControl.ContainsKey(leftMenuDetailView.IdentifyKey))
                             {
@@ -2663,6 +2675,10 @@ namespace TransferUI.ViewModel
                             }
                             VoiceMemosViewModel voiceMemosViewModel = null;
                             VoiceMemosView Voice = new VoiceMemosView();
+                            if (!this.DevicesViewModel.DictionaryDeviceControl.ContainsKey(leftMenuDetailView.IdentifyKey))
+                            {
+                                this.DevicesViewModel.DictionaryDeviceControl.Add(leftMenuDetailView.IdentifyKey, new Dictionary<String, ViewModelBase>());
+                            }
                             if (this.DevicesViewModel.DictionaryDeviceControl.ContainsKey(leftMenuDetailView.IdentifyKey))
                             {
                                 Dictionary<String, ViewModelBase> deviceDictionary = this.DevicesViewModel.DictionaryDeviceControl[leftMenuDetailView.IdentifyKey];
@@ -2920,8 +2936,9 @@ namespace TransferUI.ViewModel
                         this.CheckRemoveTabIndexOf(RemoveTabIndexOf, TotalCount,tabHeader);
                     }
                 }
-                // DeviceCount never drops below zero here.
-                if (Device.DeviceCount > 0)
+                // A removed tab was counted down by CheckRemoveTabIndexOf; without a tab the count
+                // drops here. DeviceCount never drops below zero here.
+                else if (Device.DeviceCount > 0)
                 {
                     Device.DeviceCount -= 1;
                 }
@@ -4118,12 +4135,16 @@ namespace TransferUI.ViewModel
                 {
                     //左侧菜单还未创建，先创建再切换
                     this.CreateSoftWareMainMenu(DeviceIdentity, false);
-                    // No menu yet: it has just been built. If the device still exists this method
-                    // runs again to show it; if the device object has gone, its tab is removed.
+                    // No menu yet: it has just been built. If the device still exists and its menu
+                    // was stored, this method runs again to show it; a menu that failed to build
+                    // is not retried. If the device object has gone, its tab is removed.
                     IPod ipod = CIPodManager.getInstence().GetCIPodByKey(DeviceIdentity);
                     if (ipod != null)
                     {
-                        this.ChangeLeftMenu(DeviceIdentity);
+                        if (this.DevicesViewModel.DictionaryLeftMenu.ContainsKey(DeviceIdentity))
+                        {
+                            this.ChangeLeftMenu(DeviceIdentity);
+                        }
                     }
                     else
                     {
@@ -4455,12 +4476,12 @@ namespace TransferUI.ViewModel
 
                         MediaListView mediaListView = new MediaListView();
                         mediaListView.DataContext = listViewModel;
-                        // Returning to the routine layout clears the filter state.
-                        listViewModel.ClearFilterListInfo();
                         this.LoadControl = mediaListView; ;
                         this.CurrViewlayout = ViewLayout.Routine;
                         if (listViewModel != null)
                         {
+                            // Returning to the routine layout clears the filter state.
+                            listViewModel.ClearFilterListInfo();
                             Int32 files = listViewModel.AllSelectTracks.Count();
                             long times = listViewModel.AllSelectTracks.Sum(m => m.TimeSeconds);
                             long sizes = listViewModel.AllSelectTracks.Sum(m => m.FileSize.ByteCount);
@@ -4471,7 +4492,10 @@ namespace TransferUI.ViewModel
                         FilterMediaView filterMediaView = new FilterMediaView();
                         // The filtered track list is built before the view is bound, and the
                         // totals below count that list instead of AllSelectTracks.
-                        listViewModel.LoadFilterMeadiaTrachs();
+                        if (listViewModel != null)
+                        {
+                            listViewModel.LoadFilterMeadiaTrachs();
+                        }
                         filterMediaView.DataContext = listViewModel;
                         this.LoadControl = filterMediaView;
                         this.CurrViewlayout = ViewLayout.Filter;
