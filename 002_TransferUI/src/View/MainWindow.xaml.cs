@@ -34,8 +34,9 @@ namespace TransferUI.View
         {
             InitializeComponent();
             // A borderless window maximises over the whole screen. Capping the height at the
-            // primary screen's working area keeps the taskbar visible.
-            this.MaxHeight = SystemInformation.WorkingArea.Height;
+            // primary screen's working area, in device-independent units, keeps the taskbar
+            // visible.
+            this.MaxHeight = SystemParameters.WorkArea.Height;
             CreateMenu();
         }
 
@@ -432,7 +433,7 @@ namespace TransferUI.View
                 Process[] all_process = Process.GetProcesses();
                 foreach (Process process in all_process)
                 {
-                    if (process.ProcessName.ToString().ToLower() == "imobietrans.exe")
+                    if (process.ProcessName.ToString().ToLower() == "imobietrans")
                     {
                         process.Kill();
                     }
