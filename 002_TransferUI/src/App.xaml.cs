@@ -78,11 +78,12 @@ namespace TransferUI
             LanguageResManager.UpdateCulture("en-US");
             LogMessager.WriteDebug("After  Load Language Culture");
 
-            // An empty name means the product was not recognized. In that case startup returns
-            // before any text is loaded or any window is created.
+            // An empty name means the product was not recognized. In that case the application
+            // shuts down before any text is loaded or any window is created.
             if (AppDomain.CurrentDomain == null || string.IsNullOrEmpty(projectName))
             {
                 LogMessager.WriteDebug("Project Assembly GetName Is Null");
+                Shutdown();
                 return;
             }
 

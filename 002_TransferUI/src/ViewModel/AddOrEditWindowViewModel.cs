@@ -170,11 +170,13 @@ namespace TransferUI.ViewModel
         }
 
         /// <summary>
-        /// The timer is stopped so it fires only once per message shown.
+        /// The timer is stopped and this handler removed, so it fires only once per message shown
+        /// and the next message adds it again.
         /// </summary>
         private void OnTick(object sender, EventArgs e)
         {
             _timer.Stop();
+            _timer.Tick -= OnTick;
             IsOpen = false;
         }
 

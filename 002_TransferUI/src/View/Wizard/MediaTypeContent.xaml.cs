@@ -20,7 +20,7 @@ namespace TransferUI.View.Wizard
         static ListSortDirection artistslistsort;
         /// <summary>
         /// Both directions are static, so they outlive this control and carry over to the next
-        /// instance. The artist direction is reset on load. The album direction never is.
+        /// instance. Each is reset when its list loads.
         /// </summary>
         static ListSortDirection albumslistsort;
 
@@ -116,8 +116,9 @@ namespace TransferUI.View.Wizard
 
         private void Albumlistview_Loaded(object sender, RoutedEventArgs e)
         {
-            // The direction is not reset here, so the first load flips the default Ascending to
-            // Descending (A to Z). Later loads continue from the last stored direction.
+            // As with the artist list, the reset makes sortAlbum flip to Descending (A to Z), so
+            // the album list always opens in A to Z order.
+            albumslistsort = ListSortDirection.Ascending;
             sortAlbum();
         }
 
