@@ -1027,16 +1027,16 @@ namespace TransferUI.ViewModel
         public void StructureNoConnectView()
         {
             // Adds the placeholder tab only when none exists, so repeated calls add nothing more.
-            Boolean isItunesLib = true;
+            Boolean needsNoConnectTab = true;
             if (this.TabButtonControlList != null)
             {
                 IEnumerable<TabHeaderViewModel> HeadVmEnumerable = this.TabButtonControlList.Where<TabHeaderViewModel>(t => t.IsNoConnect == true);
                 if (HeadVmEnumerable != null && HeadVmEnumerable.Count() > 0)
                 {
-                    isItunesLib = false;
+                    needsNoConnectTab = false;
                 }
             }
-            if (isItunesLib)
+            if (needsNoConnectTab)
             {
                 #region 没有连接节点加载
                 // The placeholder has an empty serial. CreateDeviceTabInfo, with IsNoConnect and
