@@ -1472,7 +1472,7 @@ namespace TransferUI.ViewModel
                         WifiConfigPlist wifiPlist = new WifiConfigPlist(ipod);
                         if (wifiPlist.EnableWifi)
                         {
-                            Boolean IsNoConnect = false;
+                            Boolean isTabCreated = false;
                             lock (TabLocker)
                             {
                                 // The lookup uses the USB serial, but a tab built here is keyed by
@@ -1507,11 +1507,11 @@ namespace TransferUI.ViewModel
                                     {
                                         this.CreateConnTabInfo(DeviceBase);
                                     }));
-                                    IsNoConnect = true;
+                                    isTabCreated = true;
                                 }
                             }
                             //延迟后更改设备状态
-                            if (IsNoConnect)
+                            if (isTabCreated)
                             {
                                 // UpdateTabInfoLoadData finds the tab by identity, so it runs only
                                 // when a tab was built here, one second after it.
