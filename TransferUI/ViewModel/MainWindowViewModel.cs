@@ -1786,8 +1786,8 @@ namespace TransferUI.ViewModel
                     {
                         // This tests whether the Wi‑Fi identity itself is registered in
                         // ConnDevicesManager.
-                        bool isUSB = ConnDevicesManager.getInstence().IsCheckExistSerialnumber(identify);
-                        if (isUSB)
+                        bool isWifi = ConnDevicesManager.getInstence().IsCheckExistSerialnumber(identify);
+                        if (isWifi)
                         {
                             try
                             {
