@@ -2021,11 +2021,11 @@ namespace TransferUI.ViewModel
             try
             {
                 ObservableCollection<LeftMenuDetailViewModel> leftMenuView = this.DevicesViewModel.DictionaryLeftMenu[IdentifyKey];
-                foreach (LeftMenuDetailViewModel key in leftMenuView)
+                foreach (LeftMenuDetailViewModel menuItem in leftMenuView)
                 {
                     // Only the Applications node matters. The loop stops there once an
                     // ApplicationViewModel is cached under its menu title.
-                    if (key.MenuResKey == LeftTreeNodesEnum.Category_Applications)
+                    if (menuItem.MenuResKey == LeftTreeNodesEnum.Category_Applications)
                     {
                         #region 存在应用程序节点
                         Dictionary<String, ViewModelBase> deviceDictionary = null;
@@ -2040,21 +2040,21 @@ namespace TransferUI.ViewModel
                             // finds it and stops.
                             deviceDictionary = new Dictionary<string, ViewModelBase>();
                             ApplicationViewModel appViewModel = new ApplicationViewModel(IdentifyKey);
-                            deviceDictionary.Add(key.MenuTitle, appViewModel);
+                            deviceDictionary.Add(menuItem.MenuTitle, appViewModel);
                             this.DevicesViewModel.DictionaryDeviceControl.Add(IdentifyKey, deviceDictionary);
                         }
                         if (deviceDictionary != null)
                         {
-                            if (deviceDictionary.ContainsKey(key.MenuTitle))
+                            if (deviceDictionary.ContainsKey(menuItem.MenuTitle))
                             {
                                 break;
                             }
                             else
                             {
-                                ApplicationViewModel appViewModel = new ApplicationViewModel(key.IdentifyKey);
-                                if (!deviceDictionary.ContainsKey(key.MenuTitle))
+                                ApplicationViewModel appViewModel = new ApplicationViewModel(menuItem.IdentifyKey);
+                                if (!deviceDictionary.ContainsKey(menuItem.MenuTitle))
                                 {
-                                    deviceDictionary.Add(key.MenuTitle, appViewModel);
+                                    deviceDictionary.Add(menuItem.MenuTitle, appViewModel);
                                 }
                                 break;
                             }
