@@ -2370,8 +2370,8 @@ namespace TransferUI.ViewModel
                     IEnumerable<TabHeaderViewModel> HeaderVmEnumerable = this.TabButtonControlList.Where<TabHeaderViewModel>(t => t.IsSelectTab);
                     if (HeaderVmEnumerable != null && HeaderVmEnumerable.Count() > 0)
                     {
-                        TabHeaderViewModel HeadVmEnumerable = HeaderVmEnumerable.First();
-                        if (HeadVmEnumerable.DeviceIdentity == IdentifyKey)
+                        TabHeaderViewModel headViewModel = HeaderVmEnumerable.First();
+                        if (headViewModel.DeviceIdentity == IdentifyKey)
                         {
                             this.Commands = detailVM.Commands;
                         }
