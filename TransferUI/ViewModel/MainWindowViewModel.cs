@@ -1184,8 +1184,7 @@ namespace TransferUI.ViewModel
                                 TabHeaderViewModel headViewModel = HeaderVmEnumerable.First();
                                 headViewModel.DeviceIdentity = deviceInfo.Serialnumber;
                                 headViewModel.VisibilityWifi = Visibility.Hidden;
-                                String name = headViewModel.DeviceName;
-                                headViewModel.DeviceName = string.Format(LanguageResManager.GetResourceValue("Switching_Tips"), name);
+                                headViewModel.DeviceName = string.Format(LanguageResManager.GetResourceValue("Switching_Tips"), headViewModel.DeviceName);
                                 headViewModel.VisibilityCharging = Visibility.Visible;
                                 headViewModel.VisibilityClose = Visibility.Hidden;
                                 headViewModel.IsSwitch = true;
