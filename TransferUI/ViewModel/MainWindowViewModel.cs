@@ -1248,8 +1248,7 @@ namespace TransferUI.ViewModel
                         
                     // NoConnectViewControl is set in the constructor. The prompt switches to the
                     // connecting message while the tab is being built.
-                    NoConnectView noConnectView = NoConnectViewControl ;
-                    NoConnectViewModel noConnectViewModel = noConnectView.DataContext as NoConnectViewModel;
+                    NoConnectViewModel noConnectViewModel = NoConnectViewControl.DataContext as NoConnectViewModel;
                     if ( noConnectViewModel != null)
                     {
                         noConnectViewModel.updateConnectPrompt(DeviceConnectType.connecting);
