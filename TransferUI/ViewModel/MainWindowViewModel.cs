@@ -1826,8 +1826,7 @@ namespace TransferUI.ViewModel
                         // list unchanged.
                         if(HeaderVmEnumerable!=null)
                         {
-                            TabHeaderViewModel tabhead = HeaderVmEnumerable.FirstOrDefault();
-                            this.TabButtonControlList.Remove(tabhead);
+                            this.TabButtonControlList.Remove(HeaderVmEnumerable.FirstOrDefault());
                         }
                     }
                 }
