@@ -2612,7 +2612,6 @@ namespace TransferUI.ViewModel
                                     try
                                     {
                                         LoadControl = iBooksView;
-                                        Boolean isBooks = false;
                                         Dictionary<String, ViewModelBase> deviceDictionary = this.DevicesViewModel.DictionaryDeviceControl[leftMenuDetailView.IdentifyKey];
                                         if (deviceDictionary != null)
                                         {
@@ -2627,8 +2626,7 @@ namespace TransferUI.ViewModel
                                                 ApplicationViewModel appModel = deviceDictionary[appResourcesKey] as ApplicationViewModel;
                                                 if (appModel != null)
                                                 {
-                                                    isBooks = CheckIsExistiBooks(appModel);
-                                                    mediaListviewmodel.IsExistBooks = isBooks;
+                                                    mediaListviewmodel.IsExistBooks = CheckIsExistiBooks(appModel);
                                                 }
                                             }
                                         }
