@@ -1601,7 +1601,7 @@ namespace TransferUI.ViewModel
                                 {
                                     //根据源设备设置目的设备
                                     //如果检查到其他的设备连入 将Wizard设备上的设备界面启用.
-                                    String identify = TransferUI.Utilities.WinzardStepManager.getInstence().DeviceIdentity;
+                                    String identify = WinzardStepManager.getInstence().DeviceIdentity;
                                     // With a device tab selected, a target needs another
                                     // non-library tab whose identity differs from the wizard's
                                     // source device. With no source device recorded, nothing
@@ -1716,7 +1716,7 @@ namespace TransferUI.ViewModel
                     {
                         headerviewModel.DeviceImagePath = "/Resources/Image/Common/ipod-icon.png";
                     }
-                    System.Threading.Thread.Sleep(1000);
+                    Thread.Sleep(1000);
                     this.CreateSoftWareMainMenu(identify, true);
                     //加载Notes文件，加载完设备中的Note.db 
                     if (softwareInfo.IsSupportApp)
@@ -1779,7 +1779,7 @@ namespace TransferUI.ViewModel
                     // IPodLoadFinish, which calls this method again. A device therefore waits in
                     // one-second steps until its tab appears, unless single-tab mode (XMAS, with
                     // another tab open) gave it none, as StructureDeviceTabView does.
-                    System.Threading.Thread.Sleep(1000);
+                    Thread.Sleep(1000);
                     if (identify.Contains(DeviceBaseInfo.WIFI))
                     {
                         // This tests whether the Wi‑Fi identity itself is registered in
@@ -1994,10 +1994,10 @@ namespace TransferUI.ViewModel
             System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
             {
                 MessageView messagediag = new MessageView();
-                String msg = string.Format( TransferUI.Utilities.LanguageResManager.GetResourceValue("MSG_DeviceInfo_Restore_DeviceInfo"),ToolsHelper.RegisterInfo.SoftwareInfo.getInstence().ProductName);
+                String msg = string.Format( LanguageResManager.GetResourceValue("MSG_DeviceInfo_Restore_DeviceInfo"),SoftwareInfo.getInstence().ProductName);
                 MessageViewModel msgVM = new MessageViewModel(msg, ButtonType.Ok);
                 messagediag.DataContext = msgVM;
-                messagediag.Owner = TransferUI.Utilities.MainViewManager.getInstence().MainWindowObject;
+                messagediag.Owner = MainViewManager.getInstence().MainWindowObject;
                 messagediag.ShowDialog();
                 result = true;
             }));
