@@ -3707,7 +3707,7 @@ namespace TransferUI.ViewModel
                             String msg = LanguageResManager.GetResourceValue("MSG_Connection_Confirm_Switch_To_Wifi");
                             MessageViewModel msgVM = new MessageViewModel(msg,ButtonType.OkCancel);
                             messagediag.DataContext = msgVM;
-                            messagediag.Owner = (MainWindow)MainViewManager.getInstence().MainWindowObject;
+                            messagediag.Owner = MainViewManager.getInstence().MainWindowObject;
                             messagediag.ShowDialog();
                             
                             if (msgVM.DiaResult.Value)
@@ -3772,7 +3772,7 @@ namespace TransferUI.ViewModel
                             String msg = LanguageResManager.GetResourceValue("MSG_Connection_Confirm_Switch_To_USB");
                             MessageViewModel msgVM = new MessageViewModel(msg, ButtonType.OkCancel);
                             messagediag.DataContext = msgVM;
-                            messagediag.Owner = (MainWindow)MainViewManager.getInstence().MainWindowObject;
+                            messagediag.Owner = MainViewManager.getInstence().MainWindowObject;
                             messagediag.ShowDialog();
                             
                             if (msgVM.DiaResult.Value)
