@@ -3695,10 +3695,10 @@ namespace TransferUI.ViewModel
                 WifiConfigPlist wifiConfiger = new WifiConfigPlist(ipod);
                 if (!tabheadViewmodel.DeviceIdentity.Contains(DeviceBaseInfo.WIFI))
                 {
-                    // For a USB tab, UsbIdentify holds the Wi‑Fi identity: the serial plus WIFI.
-                    String UsbIdentify = tabheadViewmodel.DeviceIdentity + DeviceBaseInfo.WIFI;
-                    Boolean isUsb = ConnDevicesManager.getInstence().IsCheckExistSerialnumber(UsbIdentify);
-                    if (isUsb)
+                    // For a USB tab, WifiIdentity holds the Wi‑Fi identity: the serial plus WIFI.
+                    String WifiIdentity = tabheadViewmodel.DeviceIdentity + DeviceBaseInfo.WIFI;
+                    Boolean isWifi = ConnDevicesManager.getInstence().IsCheckExistSerialnumber(WifiIdentity);
+                    if (isWifi)
                     {
                         if (wifiConfiger.EnableSwitchUSBToWifi)
                         {
@@ -3714,7 +3714,7 @@ namespace TransferUI.ViewModel
                             {
                                 // The tab is re-keyed to the Wi‑Fi identity and shown as switching
                                 // until the timer below finishes the change.
-                                tabheadViewmodel.DeviceIdentity = UsbIdentify;
+                                tabheadViewmodel.DeviceIdentity = WifiIdentity;
                                 tabheadViewmodel.VisibilityWifi = Visibility.Visible;
                                 String name = tabheadViewmodel.DeviceName;
                                 tabheadViewmodel.DeviceName = string.Format(LanguageResManager.GetResourceValue("Switching_Tips"), name);
@@ -3728,7 +3728,7 @@ namespace TransferUI.ViewModel
                                 if (tabheadViewmodel.IsSelectTab && this.OpacityNoConnectBorder.Visibility == Visibility.Hidden)
                                 {
                                     this.NoConnectOpacityAnimation(true);
-                                    this.ChangeLeftMenu(UsbIdentify);
+                                    this.ChangeLeftMenu(WifiIdentity);
                                 }
 
                                 //验证删除的WIFI设备 
