@@ -4057,13 +4057,13 @@ namespace TransferUI.ViewModel
                                             MediaListViewModel mediaListViewModel = null;
                                             if (leftmodel.MenuResKey == LeftTreeNodesEnum.Category_iBooks)
                                             {
-                                                iBooksView iTunesView = new iBooksView();
+                                                iBooksView booksView = new iBooksView();
                                                 mediaListViewModel = deviceDictionary[leftmodel.MenuTitle] as MediaListViewModel;     
                                                 if (mediaListViewModel != null)
                                                 {
                                                     mediaListViewModel.CleanSelectItems();//清空选择记录
-                                                    iTunesView.DataContext = mediaListViewModel;
-                                                    this.LoadControl = iTunesView;
+                                                    booksView.DataContext = mediaListViewModel;
+                                                    this.LoadControl = booksView;
                                                 }                                          
                                             }
                                             else
