@@ -4719,10 +4719,10 @@ namespace TransferUI.ViewModel
                 else if (state == WindowState.Normal)
                 {
 
-                    IEnumerable<TabHeaderViewModel> IsSelectable = this.TabButtonControlList.Where(t => t.IsSelectTab == true);
-                    if (IsSelectable != null && IsSelectable.Count() > 0)
+                    IEnumerable<TabHeaderViewModel> selectedTabs = this.TabButtonControlList.Where(t => t.IsSelectTab == true);
+                    if (selectedTabs != null && selectedTabs.Count() > 0)
                     {
-                        TabHeaderViewModel SelectTabvm = IsSelectable.First();
+                        TabHeaderViewModel SelectTabvm = selectedTabs.First();
                         Int32 selectIndex = TabButtonControlList.IndexOf(SelectTabvm);
                         // Selection at index 0 or 1 shows the tabs from the start. Selection at
                         // the last index fills from the end. Any other selection starts the window
