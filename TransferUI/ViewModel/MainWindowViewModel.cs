@@ -4471,7 +4471,7 @@ namespace TransferUI.ViewModel
 
                         MediaListView mediaListView = new MediaListView();
                         mediaListView.DataContext = listViewModel;
-                        this.LoadControl = mediaListView; ;
+                        this.LoadControl = mediaListView;
                         this.CurrViewlayout = ViewLayout.Routine;
                         if (listViewModel != null)
                         {
