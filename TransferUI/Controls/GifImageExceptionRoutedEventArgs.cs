@@ -9,8 +9,8 @@ namespace TransferUI.Controls
         /// Set by whoever raises the event, after construction.
         /// </summary>
         public Exception ErrorException;
-        public GifImageExceptionRoutedEventArgs(RoutedEvent routedEvent, Object obj)
-            : base(routedEvent, obj)
+        public GifImageExceptionRoutedEventArgs(RoutedEvent routedEvent, Object source)
+            : base(routedEvent, source)
         {
         }
     }
