@@ -14,14 +14,14 @@ namespace TransferUI.View.Dialog
         }
 
         /// <summary>
-        /// With flag true the box offers the full version: its OK button downloads it (the caller
+        /// With offerFullVersion true the box offers the full version: its OK button downloads it (the caller
         /// opens the download page when DiaResult is true).
         /// </summary>
-        public MessageView(bool flag)
+        public MessageView(bool offerFullVersion)
         {
             InitializeComponent();
             this.Title = CommonTool.SetWindowTitle();
-            OkBtn.Content = LanguageResManager.GetResourceValue(flag ? "MessageView_Button_Download" : "MessageView_Button_Ok");
+            OkBtn.Content = LanguageResManager.GetResourceValue(offerFullVersion ? "MessageView_Button_Download" : "MessageView_Button_Ok");
             CancelBtn.Content = LanguageResManager.GetResourceValue("MessageView_Button_Cancel");
         }
     }
