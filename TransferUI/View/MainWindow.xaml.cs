@@ -99,17 +99,17 @@ namespace TransferUI.View
                 // contains tabBorder.
                 if (!(obj is System.Windows.Controls.Image || obj is System.Windows.Controls.Grid))
                 {
-                    bool dragXuException = true;
+                    bool canDrag = true;
                     if (obj is System.Windows.Controls.WrapPanel)
                     {
                         System.Windows.Controls.WrapPanel wrapPanel = obj as System.Windows.Controls.WrapPanel;
                         if (wrapPanel.Name == "btnpanel")
                         {
-                            dragXuException = false;
+                            canDrag = false;
                         }
                     }
 
-                    if (dragXuException)
+                    if (canDrag)
                     {
                         bool extendTitle = true;
                         if (obj is System.Windows.Controls.TextBlock)
