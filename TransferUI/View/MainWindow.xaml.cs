@@ -97,12 +97,12 @@ namespace TransferUI.View
                 // Clicks that land on an Image or a Grid never drag. Neither do clicks on the
                 // btnpanel WrapPanel, on a TextBlock not named lblTitle, or on a Border whose name
                 // contains tabBorder.
-                if (!(obj is System.Windows.Controls.Image || obj is System.Windows.Controls.Grid))
+                if (!(obj is Image || obj is Grid))
                 {
                     bool canDrag = true;
-                    if (obj is System.Windows.Controls.WrapPanel)
+                    if (obj is WrapPanel)
                     {
-                        System.Windows.Controls.WrapPanel wrapPanel = obj as System.Windows.Controls.WrapPanel;
+                        WrapPanel wrapPanel = obj as WrapPanel;
                         if (wrapPanel.Name == "btnpanel")
                         {
                             canDrag = false;
@@ -112,7 +112,7 @@ namespace TransferUI.View
                     if (canDrag)
                     {
                         bool extendTitle = true;
-                        if (obj is System.Windows.Controls.TextBlock)
+                        if (obj is TextBlock)
                         {
                             TextBlock col = obj as TextBlock;
                             if(!col.Name.Contains("lblTitle"))
@@ -120,7 +120,7 @@ namespace TransferUI.View
                                 extendTitle = false;
                             }
                         }
-                        if (obj is System.Windows.Controls.Border)
+                        if (obj is Border)
                         {
                             Border col = obj as Border;
                             if (col.Name.Contains("tabBorder"))
@@ -214,7 +214,7 @@ namespace TransferUI.View
 
             ImobiePodLib.CPod.CIPodManager.getInstence().DestoryAllCIPod();
 
-            ToolsHelper.Tool.WinProcessHelper.KillAllChildProcess(Process.GetCurrentProcess().Id);
+            WinProcessHelper.KillAllChildProcess(Process.GetCurrentProcess().Id);
             // Killing the current process ends it at once, so Window_Closing does not run on this
             // path.
             Process.GetCurrentProcess().Kill();

@@ -78,7 +78,7 @@ namespace TransferUI.View.Windows
             txtVersion.Text = " " + swinfo.ProgramBaseInfo.AppVersion;
             txtReleaseDate.Text = " " + swinfo.ReleaseTime;
             txtEmail.Text = new UrlEntity().SupportEmail;
-            txtHome.Text = TransferUI.Utilities.LanguageResManager.GetResourceValue("About_Home_Url");
+            txtHome.Text = LanguageResManager.GetResourceValue("About_Home_Url");
         }
 
         private void txtEmail_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
@@ -87,12 +87,12 @@ namespace TransferUI.View.Windows
             // other case opens the email client. Errors while opening the page are swallowed, and
             // the method returns without falling back to email.
             if (ToolsHelper.RegisterInfo.SoftwareInfo.getInstence().ProgramBaseInfo.AppName.ToString() == "AnyTrans"
-                && TransferUI.Utilities.LanguageResManager.Culture == "ja-JP")
+                && LanguageResManager.Culture == "ja-JP")
             {
                 //AppName == AnyTrans && LanguageResManager.Culture == ja-JP  的时候 反馈功能跳转网页
                 try
                 {
-                    string feedBackUrl = TransferUI.Utilities.LanguageResManager.GetResourceValue("Support_WebPage_Url");
+                    string feedBackUrl = LanguageResManager.GetResourceValue("Support_WebPage_Url");
                     if (!string.IsNullOrEmpty(feedBackUrl))
                     {
                         CommonTool.OpenURL_shellMethod(feedBackUrl);
@@ -116,7 +116,7 @@ namespace TransferUI.View.Windows
             {
                 string homeurl = null;
                 var url = new UrlEntity();
-                homeurl = TransferUI.Utilities.LanguageResManager.GetResourceValue("About_Home_Url");
+                homeurl = LanguageResManager.GetResourceValue("About_Home_Url");
                 if (!string.IsNullOrEmpty(homeurl))
                 {
                     CommonTool.OpenURL_shellMethod(homeurl);
