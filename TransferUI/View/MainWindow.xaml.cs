@@ -281,8 +281,7 @@ namespace TransferUI.View
                     }
 
                     //change widths of other controls
-                    double headTopWidth = e.NewSize.Width - 12;
-                    HeadContentPanel.Width = headTopWidth;
+                    HeadContentPanel.Width = e.NewSize.Width - 12;
                     NoConnectBorder.Width = e.NewSize.Width;
                     NoConnectControls.Width = e.NewSize.Width;
                 }
@@ -430,10 +429,9 @@ namespace TransferUI.View
                     model.splashwindow.Close();
                 }
 
-                Process[] all_process = Process.GetProcesses();
-                foreach (Process process in all_process)
+                foreach (Process process in Process.GetProcesses())
                 {
-                    if (process.ProcessName.ToString().ToLower() == "imobietrans")
+                    if (process.ProcessName.ToLower() == "imobietrans")
                     {
                         process.Kill();
                     }
@@ -485,8 +483,7 @@ namespace TransferUI.View
         private void menu_home_Click(object sender, RoutedEventArgs e)
         {
             ToolsHelper.RegisterInfo.SoftwareInfo softInfo = ToolsHelper.RegisterInfo.SoftwareInfo.getInstence();
-            string url = LanguageResManager.GetResourceValue("Home_Url");
-            CommonTool.OpenURL_shellMethod(url);
+            CommonTool.OpenURL_shellMethod(LanguageResManager.GetResourceValue("Home_Url"));
         }
 
         /// <summary>
@@ -495,8 +492,7 @@ namespace TransferUI.View
         private void menu_support_Click(object sender, RoutedEventArgs e)
         {
             ToolsHelper.RegisterInfo.SoftwareInfo softInfo = ToolsHelper.RegisterInfo.SoftwareInfo.getInstence();
-            string url = LanguageResManager.GetResourceValue("Guid_Url");
-            CommonTool.OpenURL_shellMethod(url);
+            CommonTool.OpenURL_shellMethod(LanguageResManager.GetResourceValue("Guid_Url"));
         }
 
         /// <summary>
@@ -504,8 +500,7 @@ namespace TransferUI.View
         /// </summary>
         private void menu_facebook_Click(object sender, RoutedEventArgs e)
         {
-            string url = LanguageResManager.GetResourceValue("Facebook_Url");
-            CommonTool.OpenURL_shellMethod(url);
+            CommonTool.OpenURL_shellMethod(LanguageResManager.GetResourceValue("Facebook_Url"));
         }
 
         /// <summary>
