@@ -482,7 +482,6 @@ namespace TransferUI.View
         /// </summary>
         private void menu_home_Click(object sender, RoutedEventArgs e)
         {
-            ToolsHelper.RegisterInfo.SoftwareInfo softInfo = ToolsHelper.RegisterInfo.SoftwareInfo.getInstence();
             CommonTool.OpenURL_shellMethod(LanguageResManager.GetResourceValue("Home_Url"));
         }
 
@@ -491,7 +490,6 @@ namespace TransferUI.View
         /// </summary>
         private void menu_support_Click(object sender, RoutedEventArgs e)
         {
-            ToolsHelper.RegisterInfo.SoftwareInfo softInfo = ToolsHelper.RegisterInfo.SoftwareInfo.getInstence();
             CommonTool.OpenURL_shellMethod(LanguageResManager.GetResourceValue("Guid_Url"));
         }
 

@@ -114,9 +114,7 @@ namespace TransferUI.View.Windows
         {
             try
             {
-                string homeurl = null;
-                var url = new UrlEntity();
-                homeurl = LanguageResManager.GetResourceValue("About_Home_Url");
+                string homeurl = LanguageResManager.GetResourceValue("About_Home_Url");
                 if (!string.IsNullOrEmpty(homeurl))
                 {
                     CommonTool.OpenURL_shellMethod(homeurl);
