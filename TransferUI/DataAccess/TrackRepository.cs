@@ -83,8 +83,7 @@ namespace TransferUI.DataAccess
                     pod.RefreshMusic();
                 }
 
-                LeftTreeNodesEnum selecttype = SelectType;
-                _trackEnittyList = GetTrackListByMediaType(pod, selecttype);
+                _trackEnittyList = GetTrackListByMediaType(pod, SelectType);
 
                 // Sync is ended only after the track list has been read.
                 pod.EndSync();
@@ -97,8 +96,7 @@ namespace TransferUI.DataAccess
             if (pod != null)
             {
                 pod.RefreshMusicWithAirSync();
-                LeftTreeNodesEnum selecttype = SelectType;
-                _trackEnittyList = GetTrackListByMediaType(pod, selecttype);
+                _trackEnittyList = GetTrackListByMediaType(pod, SelectType);
 
                 pod.EndSync();
             }
@@ -210,8 +208,7 @@ namespace TransferUI.DataAccess
                     {
                         foreach (Track media in plist)
                         {
-                            TrackEntity tra = new TrackEntity(media);
-                            lists.Add(tra);
+                            lists.Add(new TrackEntity(media));
                         }
                     }
                 }
