@@ -92,11 +92,11 @@ namespace TransferUI.ViewModel
         }
 
         /// <summary>
-        /// The apps' total size in bytes; with flag true, of the selected apps only.
+        /// The apps' total size in bytes; with selectedOnly true, of the selected apps only.
         /// </summary>
-        public long GetAllAppSize(bool flag)
+        public long GetAllAppSize(bool selectedOnly)
         {
-            return ApplicationCollection.Where(a => !flag || a.IsSelected).Sum(a => a.Size);
+            return ApplicationCollection.Where(a => !selectedOnly || a.IsSelected).Sum(a => a.Size);
         }
     }
 }
