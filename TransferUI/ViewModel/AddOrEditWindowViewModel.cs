@@ -86,13 +86,13 @@ namespace TransferUI.ViewModel
 
         DispatcherTimer _timer = new DispatcherTimer();
 
-        private TransferUI.View.Windows.AddOrEditWindow _windowObj = null;
+        private AddOrEditWindow _windowObj = null;
 
         public bool OperationResult = false;
 
         public AddOrEditWindowViewModel(AddOrEditWindow windowObj)
         {
-            TxtTitle = TransferUI.Utilities.LanguageResManager.GetResourceValue("AddEditView_Title_Name");
+            TxtTitle = LanguageResManager.GetResourceValue("AddEditView_Title_Name");
             _windowObj = windowObj;
         }
         public AddOrEditWindowViewModel(string txtTitle, AddOrEditWindow windowObj)
@@ -128,7 +128,7 @@ namespace TransferUI.ViewModel
         {
             if (string.IsNullOrEmpty(TxtContent))
             {
-                MsgText = TransferUI.Utilities.LanguageResManager.GetResourceValue("Ex_Op_NotAllowed_PlName_Cannot_Empty");
+                MsgText = LanguageResManager.GetResourceValue("Ex_Op_NotAllowed_PlName_Cannot_Empty");
                 // While a message is already showing, only its text changes. The timer is not
                 // restarted, so the message hides 2 seconds after it first appeared.
                 if (!IsOpen)
@@ -142,7 +142,7 @@ namespace TransferUI.ViewModel
             else if (CommonTool.CheckSpecialChar(TxtContent))
             {
                 //此列表不可使用特殊符号(\ / : . * ? " < > |)，
-                MsgText = TransferUI.Utilities.LanguageResManager.GetResourceValue("MSG_COM_Cannot_Use_SP_Char") + "(\\ / : . * ? \" < > |)";
+                MsgText = LanguageResManager.GetResourceValue("MSG_COM_Cannot_Use_SP_Char") + "(\\ / : . * ? \" < > |)";
                 if (!IsOpen)
                 {
                     IsOpen = true;
