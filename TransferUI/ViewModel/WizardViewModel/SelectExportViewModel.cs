@@ -33,7 +33,7 @@ namespace TransferUI.ViewModel.WizardViewModel
         /// <summary>
         /// 主界面对象
         /// </summary>
-        public TransferUI.View.Wizard.SelectExportView _selectExportObj = null;
+        public SelectExportView _selectExportObj = null;
 
         /// <summary>
         /// Passed to FinishViewModel.CreatePages the first time the finish pages are built.
@@ -86,7 +86,7 @@ namespace TransferUI.ViewModel.WizardViewModel
             }
         }
 
-        private TransferUI.Utilities.iWizardOpenSource _iwizardopensource;
+        private iWizardOpenSource _iwizardopensource;
 
         /// <summary>
         /// Style names bound by the view. The Set...Button methods overwrite these defaults for
@@ -196,7 +196,7 @@ namespace TransferUI.ViewModel.WizardViewModel
         /// <summary>
         /// The wizard opens with the music library target visible.
         /// </summary>
-        public SelectExportViewModel(WizardViewModel wizardvm, TransferUI.Utilities.iWizardOpenSource iWizardOpen)
+        public SelectExportViewModel(WizardViewModel wizardvm, iWizardOpenSource iWizardOpen)
         {            
             _wizardvm = wizardvm;
             _iwizardopensource = iWizardOpen;
@@ -210,7 +210,7 @@ namespace TransferUI.ViewModel.WizardViewModel
         /// This variant hides the library target and keeps isiTunesWizard for building the finish
         /// pages.
         /// </summary>
-        public SelectExportViewModel(WizardViewModel wizardvm,bool isiTunesWizard, TransferUI.Utilities.iWizardOpenSource iWizardOpen)
+        public SelectExportViewModel(WizardViewModel wizardvm,bool isiTunesWizard, iWizardOpenSource iWizardOpen)
         {
             _wizardvm = wizardvm;
             _iwizardopensource = iWizardOpen;
@@ -225,7 +225,7 @@ namespace TransferUI.ViewModel.WizardViewModel
         /// subtitle, and each takes the device name as {0}. Otherwise only the library title is set
         /// and the subtitle stays empty.
         /// </summary>
-        private void SetWelComeTitle(TransferUI.Utilities.iWizardOpenSource iWizardOpen)
+        private void SetWelComeTitle(iWizardOpenSource iWizardOpen)
         {
             if (iWizardOpen == iWizardOpenSource.iPodOpen)
             {
@@ -282,7 +282,7 @@ namespace TransferUI.ViewModel.WizardViewModel
         /// Same scheme for the PC folder button, chosen by whether the wizard was opened from a
         /// device or from the library.
         /// </summary>
-        private void SetToPcButton(TransferUI.Utilities.iWizardOpenSource iWizardOpen)
+        private void SetToPcButton(iWizardOpenSource iWizardOpen)
         {
             SoftwareInfo swInfo = SoftwareInfo.getInstence();
             if (iWizardOpen == iWizardOpenSource.iPodOpen)
@@ -315,7 +315,7 @@ namespace TransferUI.ViewModel.WizardViewModel
         public void SetToDevicesButton()
         {
             SoftwareInfo swInfo = SoftwareInfo.getInstence();
-            if (_iwizardopensource == TransferUI.Utilities.iWizardOpenSource.iPodOpen)
+            if (_iwizardopensource == iWizardOpenSource.iPodOpen)
             {
                 if (swInfo.ProgramBaseInfo.AppName == AppNameEnum.PhoneTrans || swInfo.ProgramBaseInfo.AppName == AppNameEnum.AppTrans)
                 {
@@ -428,7 +428,7 @@ namespace TransferUI.ViewModel.WizardViewModel
             bool isexistitles = false;
             // The library counts as present only if "iTunes\iTunes Library.itl" exists under the
             // folder from ReadiTunesMuiscFolder.
-            if (!System.IO.File.Exists(iTunesAnalyze.Util.UtilTool.ReadiTunesMuiscFolder() + @"\iTunes\iTunes Library.itl"))
+            if (!File.Exists(iTunesAnalyze.Util.UtilTool.ReadiTunesMuiscFolder() + @"\iTunes\iTunes Library.itl"))
             {
                 isexistitles = false;
                 WinzardStepManager.getInstence().IsExistiTunes = false;
