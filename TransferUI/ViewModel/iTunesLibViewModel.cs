@@ -61,7 +61,7 @@ namespace TransferUI.ViewModel
             {
                 LogMessager.Write(string.Format("StackTrace:{0}---Message:{1}", ex.StackTrace, ex.Message), LogMessager.LogMessageType.Error);
             }
-            System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
+            Application.Current.Dispatcher.Invoke(new Action(() =>
             {
                 tab.DeviceName = LanguageResManager.GetResourceValue("iTunesLibrary_tabTitle");
                 tab.IsTabEnabled = true;
