@@ -236,8 +236,7 @@ namespace TransferUI.ViewModel.WizardViewModel
                     IPod ipod = CIPodManager.getInstence().GetCIPodByKey(deviceIdentify);
                     if (ipod != null)
                     {
-                        string resourcevalue = LanguageResManager.GetResourceValue("iWizard_SelectExport_Device_Title");
-                        string[] resourcevalues = resourcevalue.Split('|');
+                        string[] resourcevalues = LanguageResManager.GetResourceValue("iWizard_SelectExport_Device_Title").Split('|');
                         if (resourcevalues != null && resourcevalues.Count() > 0)
                         {
                             TitleTips = string.Format(resourcevalues[0], ipod.DeviceInfo.DeviceName);
