@@ -424,20 +424,20 @@ namespace TransferUI.ViewModel.WizardViewModel
         /// <returns></returns>
         private bool CheckiTunesLib()
         {
-            bool isexistitles = false;
+            bool isExistiTunes = false;
             // The library counts as present only if "iTunes\iTunes Library.itl" exists under the
             // folder from ReadiTunesMuiscFolder.
             if (!File.Exists(iTunesAnalyze.Util.UtilTool.ReadiTunesMuiscFolder() + @"\iTunes\iTunes Library.itl"))
             {
-                isexistitles = false;
+                isExistiTunes = false;
                 WinzardStepManager.getInstence().IsExistiTunes = false;
             }
             else
             {
-                isexistitles = true;
+                isExistiTunes = true;
                 WinzardStepManager.getInstence().IsExistiTunes = true;
             }
-            return isexistitles;
+            return isExistiTunes;
         }
     }
 }
