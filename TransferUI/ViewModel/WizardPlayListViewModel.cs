@@ -11,7 +11,7 @@ namespace TransferUI.ViewModel
     public class WizardPlayListViewModel : ViewModelBase
     {
         /// <summary>
-        /// Id, Name, Playlists, IsMaster, IsSmartPlayList and DistinguishedKind raise no change
+        /// Id, Name, Playlist, IsMaster, IsSmartPlayList and DistinguishedKind raise no change
         /// notification. Set them before the row is bound, or the view will not show later changes.
         /// </summary>
         private long _id;
@@ -71,11 +71,11 @@ namespace TransferUI.ViewModel
         }
 
         //播放列表
-        private ImobiePodLib.Parsers.iTunesDB.Playlist _playlists;
-        public ImobiePodLib.Parsers.iTunesDB.Playlist Playlists
+        private ImobiePodLib.Parsers.iTunesDB.Playlist _playlist;
+        public ImobiePodLib.Parsers.iTunesDB.Playlist Playlist
         {
-            get { return _playlists; }
-            set { _playlists = value; }
+            get { return _playlist; }
+            set { _playlist = value; }
         }
         private string _name;
         public string Name
