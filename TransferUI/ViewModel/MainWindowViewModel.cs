@@ -2321,7 +2321,7 @@ namespace TransferUI.ViewModel
         /// 开启数据转换服务
         /// </summary>
         /// <param name="pod"></param>
-        private void StartSthSyncService(IPod pod)
+        private void StartAthSyncService(IPod pod)
         {
             if (SoftwareInfo.getInstence().IsSupportAth && pod.DeviceInfo.IsAirSync)
             {
