@@ -3553,7 +3553,7 @@ namespace TransferUI.ViewModel
                     }
                     // An open wizard whose source device was this tab is closed. Otherwise the
                     // wizard is refreshed against the new tab list.
-                    String currStepMangeDeviceIdentity = TransferUI.Utilities.WinzardStepManager.getInstence().DeviceIdentity;
+                    String currStepMangeDeviceIdentity = WinzardStepManager.getInstence().DeviceIdentity;
                     if ( tabskey == currStepMangeDeviceIdentity )
                     {
                         if (MainViewManager.getInstence().MainWindowObject != null)
